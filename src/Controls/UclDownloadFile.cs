@@ -361,12 +361,12 @@ namespace LORLAFEN.update.Controls
         {
             string full = System.IO.Path.GetFullPath(path);
             string root = System.IO.Path.GetFullPath(folder);
-            if (!root.EndsWith("\\"))
+            if (!root.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
             {
-                root += "\\";
+                root += System.IO.Path.DirectorySeparatorChar;
             }
             return full.StartsWith(root, StringComparison.OrdinalIgnoreCase)
-                || string.Equals(full + "\\", root, StringComparison.OrdinalIgnoreCase);
+                || string.Equals(full + System.IO.Path.DirectorySeparatorChar, root, StringComparison.OrdinalIgnoreCase);
         }
         /// <summary>
         /// 获取文件大小的格式化字符串
