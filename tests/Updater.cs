@@ -51,6 +51,7 @@ namespace LORLAFEN.update.Tests
             if (Program != null && !Program.HasExited)
                 Program.Kill();
             server.Kill();
+            Directory.Delete(ProgramDir, true);
         }
     }
 }
