@@ -24,7 +24,7 @@ namespace LORLAFEN.update.Tests
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            server = Process.Start(new ProcessStartInfo("python3", "-m http.server " + Port + " --bind 127.0.0.1 --directory \"" + servedDir + "\"") { UseShellExecute = false, RedirectStandardError = true });
+            server = Process.Start(new ProcessStartInfo("python3", "-m http.server " + Port + " --bind 127.0.0.1 --directory \"" + servedDir + "\"") { UseShellExecute = false });
             foreach (string name in new[] { "update.exe", "update.exe.config" })
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), Path.Combine(ProgramDir, name));
             //the shipped update.xml: the one in the build output is the last update's
