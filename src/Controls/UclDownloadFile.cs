@@ -313,20 +313,24 @@ namespace LORLAFEN.update.Controls
 
         public void DownloadFile(string URL, UpdateFile updateFile, ProgressBar prog, Label labProcess2)
         {
+            System.Net.HttpWebResponse response = null;
+            System.IO.Stream st = null;
+            System.IO.Stream so = null;
             try
             {
                 System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(URL);                request.Timeout = 1200000;
-                System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse();
+                response = (System.Net.HttpWebResponse)request.GetResponse();
                 long totalBytes = response.ContentLength;
                 this.Invoke(new EventHandler(delegate
                 {
-                    if (prog != null)
+                    //长度未知时为-1，保留原有的Maximum
+                    if (prog != null && totalBytes >= 0)
                     {
-                        prog.Maximum = (int)totalBytes;
+                        prog.Maximum = (int)Math.Min(totalBytes, int.MaxValue);
                     }
                 }));
-                System.IO.Stream st = response.GetResponseStream();
-                System.IO.Stream so = new System.IO.FileStream(updateFile.SaveFullPath, System.IO.FileMode.Create);
+                st = response.GetResponseStream();
+                so = new System.IO.FileStream(updateFile.SaveFullPath, System.IO.FileMode.Create);
                 long totalDownloadedByte = 0;
                 byte[] by = new byte[1024 * 10];
                 int osize = st.Read(by, 0, (int)by.Length);
@@ -338,7 +342,7 @@ namespace LORLAFEN.update.Controls
                     {
                         if (prog != null)
                         {
-                            prog.Value = (int)totalDownloadedByte;
+                            prog.Value = (int)Math.Min(totalDownloadedByte, prog.Maximum);
                         }
                         if (labProcess2 != null)
                         {
@@ -348,13 +352,19 @@ namespace LORLAFEN.update.Controls
                     }));
                     osize = st.Read(by, 0, (int)by.Length);
                 }
-                so.Close();
-                st.Close();
-                response.Close();
             }
             catch (Exception)
             {
                 throw;
+            }
+            finally
+            {
+                if (so != null)
+                    so.Close();
+                if (st != null)
+                    st.Close();
+                if (response != null)
+                    response.Close();
             }
         }
         private static bool IsUnderFolder(string path, string folder)
