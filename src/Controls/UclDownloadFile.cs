@@ -318,7 +318,8 @@ namespace LORLAFEN.update.Controls
             System.IO.Stream so = null;
             try
             {
-                System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(URL);                request.Timeout = 1200000;
+                System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(URL);
+                request.Timeout = 1200000;
                 response = (System.Net.HttpWebResponse)request.GetResponse();
                 long totalBytes = response.ContentLength;
                 this.Invoke(new EventHandler(delegate
@@ -333,10 +334,10 @@ namespace LORLAFEN.update.Controls
                 so = new System.IO.FileStream(updateFile.SaveFullPath, System.IO.FileMode.Create);
                 long totalDownloadedByte = 0;
                 byte[] by = new byte[1024 * 10];
-                int osize = st.Read(by, 0, (int)by.Length);
+                int osize = st.Read(by, 0, by.Length);
                 while (osize > 0)
                 {
-                    totalDownloadedByte = (long)osize + totalDownloadedByte;
+                    totalDownloadedByte = osize + totalDownloadedByte;
                     so.Write(by, 0, osize);
                     this.Invoke(new EventHandler(delegate
                     {
@@ -350,7 +351,7 @@ namespace LORLAFEN.update.Controls
                         }
                         Application.DoEvents();
                     }));
-                    osize = st.Read(by, 0, (int)by.Length);
+                    osize = st.Read(by, 0, by.Length);
                 }
             }
             catch (Exception)
@@ -394,12 +395,12 @@ namespace LORLAFEN.update.Controls
                 }
                 else if (fileSize >= 1024 && fileSize < 1024 * 1024)
                 {
-                    float tempSize = (float)fileSize / (float)1024;
+                    float tempSize = (float)fileSize / 1024;
                     return tempSize.ToString("n") + "K";
                 }
                 else if (fileSize >= 1048576)
                 {
-                    size = ((float)fileSize / (float)1048576).ToString("n") + "M";
+                    size = ((float)fileSize / 1048576).ToString("n") + "M";
                 }
             }
             return size;
