@@ -40,8 +40,7 @@ namespace LORLAFEN.update.Controls
             #region 开始下载
             //1、开启线程
             //1.1 结束lorlafen.exe进程，以便正确更新
-            Process[] localByName = Process.GetProcesses();
-            foreach (Process p in localByName)
+            foreach (Process p in Process.GetProcesses())
             {
                 if (p.ProcessName.ToLower() == "lorlafen")
                 {
@@ -61,8 +60,7 @@ namespace LORLAFEN.update.Controls
             try
             {               
                 #region 相关对象初始化
-                string tempdic = "\\temp\\";
-                tempdic = Application.StartupPath + tempdic;
+                string tempdic = Application.StartupPath + "\\temp\\";
                 if (!System.IO.Directory.Exists(tempdic))
                 {
                     System.IO.Directory.CreateDirectory(tempdic);//创建临时文件夹
@@ -113,7 +111,7 @@ namespace LORLAFEN.update.Controls
                                 this.BindListView(files);
                                 Application.DoEvents();
 
-                                Process.Start(Application.StartupPath + "\\temp\\" + fileName);
+                                Process.Start(tempdic + fileName);
                                 if (Complete != null)
                                     Complete(this, null);
                             }));
@@ -271,8 +269,7 @@ namespace LORLAFEN.update.Controls
                                 Application.DoEvents();
 
                                 string fileName = file.Name;
-                                string temp2dic = file.SaveDic;
-                                string currentdic = Application.StartupPath + "\\" + temp2dic.Substring(tempdic.Length);
+                                string currentdic = Application.StartupPath + "\\" + file.SaveDic.Substring(tempdic.Length);
                                 if ((!string.IsNullOrEmpty(currentdic)) && (!System.IO.Directory.Exists(currentdic)))
                                 {
                                     System.IO.Directory.CreateDirectory(currentdic);
@@ -395,8 +392,7 @@ namespace LORLAFEN.update.Controls
                 }
                 else if (fileSize >= 1024 && fileSize < 1024 * 1024)
                 {
-                    float tempSize = (float)fileSize / 1024;
-                    return tempSize.ToString("n") + "K";
+                    return ((float)fileSize / 1024).ToString("n") + "K";
                 }
                 else if (fileSize >= 1048576)
                 {
