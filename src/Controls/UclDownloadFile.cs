@@ -126,14 +126,14 @@ namespace LORLAFEN.update.Controls
                     doc.XmlResolver = null;
                     string localVersion = LorraNex.GetLocalVersion();
                     doc.Load(LorraNex.GetUpdateUrl() + "?oldversion=" + localVersion + "&flag=" + LorraNex.Flag + "&newupdatexml=1");//下载服务端的update.xml
-                    string updateurl = tempdic + "update.xml";
-                    doc.Save(updateurl);
+                    string updateXmlPath = tempdic + "update.xml";
+                    doc.Save(updateXmlPath);
                     #region 显示文件列表和文件下载状态
                     UpdateFile updateXml = new UpdateFile();
                     updateXml.Name = "update.xml";
                     updateXml.SaveDic = tempdic;
                     updateXml.Size = "2KB";
-                    updateXml.SaveFullPath = updateurl;
+                    updateXml.SaveFullPath = updateXmlPath;
                     updateXml.Status = "下载完成";
                     #endregion
 
@@ -217,7 +217,7 @@ namespace LORLAFEN.update.Controls
                         }
                     }
                     rootElement.RemoveChild(filelistNode);
-                    doc2.Save(updateurl);
+                    doc2.Save(updateXmlPath);
 
                     this.BindListView(files);
                     if (files != null && files.Count > 0)
